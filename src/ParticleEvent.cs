@@ -1,0 +1,9 @@
+/// <summary>
+/// Event kinds used by the particle emitter animator.
+/// </summary>
+public enum ParticleEvent
+{
+	None,
+	Attack,
+	UI,
+}
