@@ -164,10 +164,14 @@ public class JobTests
     public void J10_SoldiersAdvanceFireAndDie()
     {
         Load("Level1");
+        EnemiesScript.EnemyWaveCount = 1000; // no other enemies
         GameObject soldier = Spawn(Enemy(0), 5, -3.7f);
         Engine.Run(6);
         Assert.InRange(Vector3.Distance(soldier.transform.position, GameObject.FindWithTag("TowerGun").transform.position), 7, 10);
-        Assert.True(GameScript.HealthCount < 100);
+        float health = GameScript.HealthCount;
+        Engine.Run(10);
+        // Bursts of nine bullets, 0.3 each, with a 3 s rest between them.
+        Assert.InRange(health - GameScript.HealthCount, 5, 6.5f);
         Hit(soldier, PlayerBullet);
         Assert.Equal(92, soldier.GetComponent<EnemyAk47Solder>().Health);
         Hit(soldier, DamageDirt);
@@ -248,24 +252,19 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_SupplyCrateOpensOnThreeBullets()
+    public void J14_SupplyCrateFallsAndOpensOnThreeBullets()
     {
-        Load("Level1");
+        Load("Level1", () => Random.InitState(3)); // a seed that draws a health crate
         GameScript.HealthCount = 50;
         GameObject crate = Spawn(Find<GameScript>().helpBox, 0, 5);
         Engine.Run(1);
         Assert.Equal(3, crate.transform.position.y, 1);
-        int box = System.Array.FindIndex(crate.GetComponent<HelpScript>().Boxs, b => b.activeSelf);
         Hit(crate, PlayerBullet);
         Hit(crate, PlayerBullet);
         Assert.True(crate.activeInHierarchy);
         Hit(crate, PlayerBullet);
         Engine.Step();
-        Assert.False(crate.activeInHierarchy);
-        Engine.Step();
-        var rewards = new[] { GameScript.HealthCount == 90, SGunScript.SGunBullet == 200, RocketGunScript.rocketBullet == 30, Count("F22") == 1 };
-        Assert.Equal(box, System.Array.IndexOf(rewards, true));
-        Assert.Single(rewards, true);
+        Assert.Equal((false, 90f), (crate.activeInHierarchy, GameScript.HealthCount));
 
         var before = (GameScript.HealthCount, SGunScript.SGunBullet, RocketGunScript.rocketBullet, Count("F22"));
         GameObject landing = Spawn(Find<GameScript>().helpBox, 0, -2);

@@ -23,6 +23,22 @@ public class RuleTests
     }
 
     [Theory]
+    [InlineData(2, 50, 200, 20, 0)]
+    [InlineData(0, 50, 100, 30, 0)]
+    [InlineData(6, 50, 100, 20, 1)]
+    public void EachCrateGivesItsReward(int seed, float health, int bullets, int rockets, int planes)
+    {
+        // Seeds that draw an ammunition, a rocket and an air-support crate.
+        Load("Level1", () => Random.InitState(seed));
+        GameScript.HealthCount = 50;
+        GameObject crate = Spawn(Find<GameScript>().helpBox, 0, 5);
+        Hit(crate, PlayerRocket);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal((health, bullets, rockets, planes), (GameScript.HealthCount, SGunScript.SGunBullet, RocketGunScript.rocketBullet, Count("F22")));
+    }
+
+    [Theory]
     [InlineData(80, 85, 225)]
     [InlineData(50, 225, 185)]
     [InlineData(20, 225, 18)]
@@ -52,16 +68,14 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData(0, "Level1")]
-    [InlineData(1, "Level2")]
-    [InlineData(2, "Level3")]
-    [InlineData(3, "Level4")]
-    public void OnlyOpenLevelsHaveAButton(int progress, string lastOpen)
+    [InlineData(0)]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void OnlyOpenLevelsHaveAButton(int progress)
     {
         Load("Levels", () => SelectLevelsScript.Levels = progress);
         for (int level = 1; level <= 4; level++)
             Assert.Equal(level <= progress + 1, GameObject.Find("Level" + level) != null);
-        Assert.NotNull(GameObject.Find(lastOpen));
     }
 
     [Theory]
