@@ -53,8 +53,7 @@ public static class Scenes
     {
         prefabs = Obj("Prefabs");
         prefabs.SetActive(false);
-        effect = Prefab("Effect", "Untagged", 0, 0);
-        effect.AddComponent<ParticalsAutoDestroy>();
+        effect = Prefab("Effect", "Untagged", 0, 0, typeof(ParticalsAutoDestroy));
         coins = Prefab("Coins", "Untagged", 0, 0, typeof(ParticalsAutoDestroy));
         CFX_Demo_Translate rise = coins.AddComponent<CFX_Demo_Translate>();
         rise.axis = new Vector3(0, 1, 0);
@@ -66,8 +65,7 @@ public static class Scenes
         camera.AddComponent<Animator>();
 
         EarthScript earth = Fill(Box(Obj("Earth", null, 0, -5, "Earth"), 200, 2).AddComponent<EarthScript>());
-        earth.DamageDirt = Prefab("DamageDirt", "Damage", 3, 3);
-        earth.DamageDirt.AddComponent<ParticalsAutoDestroy>();
+        earth.DamageDirt = Prefab("DamageDirt", "Damage", 3, 3, typeof(ParticalsAutoDestroy));
 
         GameObject bullet = Prefab("Bullet", "Bullet", 0.5f, 0.2f, typeof(BulletScript));
         GameObject casing = Prefab("EmptyBullet", "Untagged", 0, 0, typeof(EmptyBulletScript), typeof(Rigidbody2D));
@@ -82,8 +80,8 @@ public static class Scenes
         tower.DeadEffect.SetActive(false);
 
         // The guns start before GameScript, whose Start then gives them their first ammunition.
-        SGunScript machineGun = Gun<SGunScript>("MachineGun", -0.7f, bullet, casing);
-        RocketGunScript rocketGun = Gun<RocketGunScript>("RocketGun", 0.7f, Prefab("Rocket", "Rocket", 0.8f, 0.3f, typeof(Rocket)), casing);
+        Gun<SGunScript>("MachineGun", -0.7f, bullet, casing);
+        Gun<RocketGunScript>("RocketGun", 0.7f, Prefab("Rocket", "Rocket", 0.8f, 0.3f, typeof(Rocket)), casing);
         GameScript game = Gun<GameScript>("MainGun", 0, bullet, casing);
         game.MainCAmera = camera;
         game.CameraAnimator = camera.GetComponent<Animator>();
