@@ -101,7 +101,7 @@ public static class Scenes
 
         // The friendly soldier starts before EnemiesScript, whose Start resets the counters it adds to.
         Obj("EnemyTower", null, 16, Ground, "EnemyTower");
-        Soldier<PlayerAk47Solder>(Obj("Soldier", null, -9, Ground), 1, bullet, casing);
+        Soldier<PlayerAk47Solder>(Obj("Soldier", null, -9, Ground), 1, 1.5f, bullet, casing);
 
         GameObject enemyBullet = Prefab("EnemyBullet", "EnemyBullet", 0.5f, 0.2f, typeof(EnemyBulletScript));
         GameObject enemyRocket = Prefab("EnemyRocket", "EnemyRocket", 0.8f, 0.3f, typeof(EnemyRocket));
@@ -137,15 +137,14 @@ public static class Scenes
     {
         GameObject enemy = Prefab(tag, tag, 0, 0);
         if (tag.StartsWith("tank", StringComparison.OrdinalIgnoreCase)) enemy.AddComponent<AudioSource>();
-        Soldier<T>(enemy, -1, shot, casing);
-        enemy.GetComponent<Collider2D>().size = new Vector2(width, 3);
+        Soldier<T>(enemy, -1, width, shot, casing);
         return enemy;
     }
 
     /// <summary>Fills a soldier's fields; facing is 1 for one that walks right, -1 for one that walks left.</summary>
-    static void Soldier<T>(GameObject body, float facing, GameObject shot, GameObject casing) where T : MonoBehaviour
+    static void Soldier<T>(GameObject body, float facing, float width, GameObject shot, GameObject casing) where T : MonoBehaviour
     {
-        T soldier = Box(body, 1.5f, 3).AddComponent<T>();
+        T soldier = Box(body, width, 3).AddComponent<T>();
         Set(soldier, "FirePos", Obj("FirePos", body.transform, facing * 1.5f, 0.3f));
         Set(soldier, "Bullet", shot);
         Set(soldier, "EmptyBullet", casing);
