@@ -10,8 +10,8 @@ public class EnemyBulletScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Moves one unit left per frame; lifetime is capped at two seconds.
-		transform.Translate(-1f , 0 , 0);
+		// Moves sixty units left a second; lifetime is capped at two seconds.
+		transform.Translate(-60f * Time.deltaTime , 0 , 0);
 		Destroy(gameObject, 2f);
 	}
 

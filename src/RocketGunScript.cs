@@ -96,7 +96,7 @@ public class RocketGunScript : MonoBehaviour
             Instantiate(GunTowerBullet, FirePos.transform.position, FirePos.transform.rotation);
             Instantiate(EmptyBullet, EmbtyBulletsPos.transform.position, EmptyBullet.transform.rotation);
             Instantiate(FireEffectsSmoke, FireEffectsSmokePos.transform.position, FireEffectsSmokePos.transform.rotation);
-            Instantiate(EmptyBullet, FireEffect.transform.position, EmbtyBulletsPos.transform.rotation);
+            Instantiate(FireEffectsSmoke, EmbtyBulletsPos.transform.position, EmbtyBulletsPos.transform.rotation);
             StartCoroutine("FireEnd");
         }
         if (Input.GetMouseButtonUp(0) || MousePostion.x <= -12 || MousePostion.x >= 16 || rocketBullet == 0)

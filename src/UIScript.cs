@@ -30,16 +30,16 @@ public class UIScript : MonoBehaviour {
 		{
 			UIAnimator.SetInteger("ui", 2);
 			StartCoroutine("Win");
-			if(Application.loadedLevelName == "Level1")
+			if(Application.loadedLevelName == "Level1" && SelectLevelsScript.Levels < 1)
 			{
-				// Winning level N unlocks level N+1; level 4 sets nothing.
+				// Winning level N unlocks level N+1 unless a later one is open; level 4 sets nothing.
 				SelectLevelsScript.Levels = 1;
 			}
-			if (Application.loadedLevelName == "Level2") 
+			if (Application.loadedLevelName == "Level2" && SelectLevelsScript.Levels < 2) 
 			{
 				SelectLevelsScript.Levels = 2;
 			}
-			if(Application.loadedLevelName == "Level3")
+			if(Application.loadedLevelName == "Level3" && SelectLevelsScript.Levels < 3)
 			{
 				SelectLevelsScript.Levels = 3;
 			}

@@ -79,13 +79,14 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData("Level2", 2)]
-    [InlineData("Level3", 3)]
-    [InlineData("Level4", 0)]
-    public void WinningALevelSetsItsProgress(string level, int progress)
+    [InlineData("Level2", 0, 2)]
+    [InlineData("Level3", 0, 3)]
+    [InlineData("Level4", 0, 0)]
+    [InlineData("Level1", 3, 3)]
+    public void WinningALevelSetsItsProgress(string level, int before, int progress)
     {
         Load(level);
-        SelectLevelsScript.Levels = 0;
+        SelectLevelsScript.Levels = before;
         EnemiesScript.EneimsAll = 0;
         Engine.Step();
         Assert.Equal(progress, SelectLevelsScript.Levels);
